@@ -5,15 +5,6 @@ using Microsoft.EntityFrameworkCore.Metadata.Builders;
 
 namespace CertAdmin.Schema.Model;
 
-/// <summary>
-/// Stored as int, so these numeric values are persisted and must not be renumbered.
-/// </summary>
-public enum GridViewTemplateVisibility
-{
-    Private = 0,
-    Shared = 1
-}
-
 public class GridViewTemplate
 {
     public int Id { get; set; }

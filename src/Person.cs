@@ -76,3 +76,11 @@ public class Person
 
     public virtual IList<ProductApproval> ContactForProductApprovals { get; set; }
 }
+
+public class PersonConfiguration : IEntityTypeConfiguration<Person>
+{
+    public void Configure(EntityTypeBuilder<Person> builder)
+    {
+        builder.HasDiscriminator(x => x.Discriminator);
+    }
+}

@@ -71,14 +71,5 @@ namespace CertAdmin.Schema.Migrations
                 table: "RevisionChecklists",
                 columns: new[] { "CertRevisionId", "CreateTime" });
         }
-
-        /// <inheritdoc />
-        protected override void Down(MigrationBuilder migrationBuilder)
-        {
-            // Dropping the table in rollback also drops both indexes and the primary key, and
-            // deletes every stored checklist row.
-            migrationBuilder.DropTable(
-                name: "RevisionChecklists");
-        }
     }
 }

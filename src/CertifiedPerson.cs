@@ -1,0 +1,6 @@
+namespace CertAdmin.Schema.Model;
+
+public class CertifiedPerson : Person
+{
+    public virtual IList<PersonApproval> PersonApprovals { get; set; }
+}
