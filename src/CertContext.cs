@@ -123,6 +123,8 @@ public class CertContext : AuditDbContext
         modelBuilder.ApplyConfiguration(new ApprovalTypeConfiguration());
         modelBuilder.ApplyConfiguration(new ApprovalFeeConfiguration());
         modelBuilder.ApplyConfiguration(new ApprovalStatusConfiguration());
+        modelBuilder.ApplyConfiguration(new ApprovalDuplicateConfiguration());
+        modelBuilder.ApplyConfiguration(new ApprovalCoverageConfiguration());
 
         modelBuilder.ApplyConfiguration(new DocumentConfiguration());
         modelBuilder.ApplyConfiguration(new DocumentLanguageConfiguration());
@@ -133,6 +135,7 @@ public class CertContext : AuditDbContext
         modelBuilder.ApplyConfiguration(new CompanyConfiguration());
         modelBuilder.ApplyConfiguration(new CountryConfiguration());
         modelBuilder.ApplyConfiguration(new PersonConfiguration());
+        modelBuilder.ApplyConfiguration(new EmployeeConfiguration());
         modelBuilder.ApplyConfiguration(new CompanyPersonConfiguration());
         modelBuilder.ApplyConfiguration(new EmployeeRoleConfiguration());
         modelBuilder.ApplyConfiguration(new RoleConfiguration());
