@@ -1,4 +1,7 @@
+using System.Text.Json;
+using Audit.Core;
 using Audit.EntityFramework;
+using Audit.EntityFramework.Providers;
 using Microsoft.EntityFrameworkCore;
 
 namespace CertAdmin.Schema.Model;
@@ -13,6 +16,23 @@ public class CertContext : AuditDbContext
     /// Holds audit rows; the type is excluded from auditing by its own attribute.
     /// </summary>
     public virtual DbSet<AuditEvent> AuditEvents { get; set; }
+
+    /// <summary>
+    /// Writes one <see cref="AuditEvent"/> row per audited entry through this same context.
+    /// </summary>
+    public override IAuditDataProvider AuditDataProvider { get; set; } = new EntityFrameworkDataProvider(config => config
+        .AuditTypeMapper(_ => typeof(AuditEvent))
+        .AuditEntityAction<AuditEvent>((auditEvent, entry, row) =>
+        {
+            var changes = entry.Changes ?? [];
+            row.TableName = entry.Table;
+            row.PrimaryKey = JsonSerializer.Serialize(entry.PrimaryKey);
+            row.Action = entry.Action;
+            row.ChangedBy = auditEvent.Environment.UserName;
+            row.OldValues = JsonSerializer.Serialize(entry.Action == "Delete" ? entry.ColumnValues : changes.ToDictionary(c => c.ColumnName, c => c.OriginalValue));
+            row.NewValues = JsonSerializer.Serialize(entry.Action == "Insert" ? entry.ColumnValues : changes.ToDictionary(c => c.ColumnName, c => c.NewValue));
+        })
+        .IgnoreMatchedProperties(true));
 
     public virtual DbSet<Group> Groups { get; set; }
     public virtual DbSet<Approval> Approvals { get; set; }
