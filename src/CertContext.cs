@@ -18,7 +18,8 @@ public class CertContext : AuditDbContext
     public virtual DbSet<AuditEvent> AuditEvents { get; set; }
 
     /// <summary>
-    /// Writes one <see cref="AuditEvent"/> row per audited entry through this same context.
+    /// Writes one <see cref="AuditEvent"/> row per audited entry of a successful save through this
+    /// same context.
     /// </summary>
     public override IAuditDataProvider AuditDataProvider { get; set; } = new EntityFrameworkDataProvider(config => config
         .AuditTypeMapper(_ => typeof(AuditEvent))
@@ -31,6 +32,7 @@ public class CertContext : AuditDbContext
             row.ChangedBy = auditEvent.Environment.UserName;
             row.OldValues = JsonSerializer.Serialize(entry.Action == "Delete" ? entry.ColumnValues : changes.ToDictionary(c => c.ColumnName, c => c.OriginalValue));
             row.NewValues = JsonSerializer.Serialize(entry.Action == "Insert" ? entry.ColumnValues : changes.ToDictionary(c => c.ColumnName, c => c.NewValue));
+            return auditEvent.GetEntityFrameworkEvent().Success;
         })
         .IgnoreMatchedProperties(true));
 

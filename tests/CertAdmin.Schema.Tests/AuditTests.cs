@@ -1,3 +1,4 @@
+using Microsoft.EntityFrameworkCore;
 using Xunit;
 
 namespace CertAdmin.Schema.Tests;
@@ -29,5 +30,21 @@ public class AuditTests
         Assert.Equal("{\"Name\":\"Nytt navn\"}", rows[1].NewValues);
         Assert.Equal("{}", rows[2].NewValues);
         Assert.Equal(Environment.UserName, rows[0].ChangedBy);
+    }
+
+    [Fact]
+    public void A_failed_save_leaves_no_audit_row_behind()
+    {
+        using var db = new TestDb();
+        using (var context = db.New())
+        {
+            var approval = context.Add(TestDb.Approval(null)).Entity;
+            Assert.Throws<DbUpdateException>(() => context.SaveChanges());
+            approval.Number = "TG 100";
+            context.SaveChanges();
+        }
+
+        using var read = db.New();
+        Assert.Single(read.AuditEvents, e => e.TableName == "Approvals");
     }
 }
