@@ -326,11 +326,14 @@ namespace CertAdmin.Schema.Model
 
             // ControlFrequencyId is required, so we need to set up the relationship
             // This is a required relationship, so we need to set the foreign key
+            // NoAction, as a second cascade from FollowUpFrequencies into Approvals would be
+            // rejected by SQL Server.
             builder
                 .HasOne(a => a.ControlFrequency)
                 .WithMany()
                 .IsRequired()
-                .HasForeignKey(a => a.ControlFrequencyId);
+                .HasForeignKey(a => a.ControlFrequencyId)
+                .OnDelete(DeleteBehavior.NoAction);
 
             // Optional contact; the inverse collection on Person lists the product approvals a
             // person is contact for.

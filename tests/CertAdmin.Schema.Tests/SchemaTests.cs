@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Microsoft.EntityFrameworkCore;
 using Xunit;
 
@@ -22,5 +23,9 @@ public class SchemaTests
         Assert.Contains("CREATE TABLE [Approvals]", script);
         Assert.Contains("[Discriminator] nvarchar(128) NOT NULL", script);
         Assert.Contains("CREATE UNIQUE INDEX [IX_Approvals_ApprovalTypeId_Number] ON [Approvals] ([ApprovalTypeId], [Number]) WHERE [ApprovalTypeId] = 3;", script);
+        var cascades = script.Split("CREATE TABLE ").Skip(1).SelectMany(table =>
+            Regex.Matches(table[..table.IndexOf(';')], @"REFERENCES (\[\w+\]) \([^)]*\) ON DELETE CASCADE")
+                .Select(m => table[..table.IndexOf(' ')] + " -> " + m.Groups[1].Value));
+        Assert.Empty(cascades.GroupBy(c => c).Where(g => g.Count() > 1).Select(g => g.Key));
     }
 }
