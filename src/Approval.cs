@@ -168,12 +168,11 @@ namespace CertAdmin.Schema.Model
             // Number is capped at 25 characters in the database, stricter than the Required
             // attribute, which only rejects empty values.
             builder.Property(x => x.Number).HasMaxLength(25).IsRequired();
-            // Number is unique only among rows with ApprovalTypeId 3; other types may reuse a
-            // number. The filter is raw SQL text, so renaming the column or changing the type id
-            // must be mirrored here.
+            // Number is unique only among ETA rows; other types may reuse a number. The filter is
+            // raw SQL text, so renaming the column must be mirrored here.
             builder.HasIndex(x => new { x.ApprovalTypeId, x.Number })
                     .IsUnique()
-                    .HasFilter($"[ApprovalTypeId] = {3}");
+                    .HasFilter($"[ApprovalTypeId] = {(int)ApprovalTypeId.ETA}");
 
             builder.Property(x => x.Name).HasMaxLength(250).IsRequired();
             builder.Property(x => x.StatusChangedBy).HasMaxLength(50);
