@@ -176,7 +176,7 @@ public class CertContext : AuditDbContext
         modelBuilder.ApplyConfiguration(new NobbConfiguration());
         modelBuilder.ApplyConfiguration(new NrfConfiguration());
         modelBuilder.ApplyConfiguration(new ProductApprovalNobbConfiguration());
-        modelBuilder.ApplyConfiguration(new ProductApprovaNrfConfiguration());
+        modelBuilder.ApplyConfiguration(new ProductApprovalNrfConfiguration());
         modelBuilder.ApplyConfiguration(new GtinConfiguration());
         modelBuilder.ApplyConfiguration(new ProductApprovalGtinConfiguration());
 

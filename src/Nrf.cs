@@ -28,7 +28,7 @@ public class ProductApprovalNrf
     public int NrfId { get; set; }
 }
 
-public class ProductApprovaNrfConfiguration : IEntityTypeConfiguration<ProductApprovalNrf>
+public class ProductApprovalNrfConfiguration : IEntityTypeConfiguration<ProductApprovalNrf>
 {
     public void Configure(EntityTypeBuilder<ProductApprovalNrf> builder)
     {
