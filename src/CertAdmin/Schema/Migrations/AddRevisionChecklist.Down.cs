@@ -4,10 +4,10 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace CertAdmin.Schema.Migrations
 {
-    public partial class AddRevisionChecklist : global::Microsoft.EntityFrameworkCore.Migrations.Migration
+    public partial class AddRevisionChecklist : Migration
     {
         /// <inheritdoc />
-        protected override void Down(global::Microsoft.EntityFrameworkCore.Migrations.MigrationBuilder migrationBuilder)
+        protected override void Down(MigrationBuilder migrationBuilder)
         {
             // Tables are dropped children first, so that no table is removed while another still
             // holds a foreign key to it; tasks go before sections, and sections before checklists
